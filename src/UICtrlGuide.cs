@@ -366,6 +366,7 @@ public class UICtrlGuide : UICtrlBase
                     User.Instance.GetBubbleGuideSymbol = false;
                 }
                 ChangeBubbleState(enBubbleGuideState.None);
+                EventDispatcher.Notify(GlobalEventsName.Events_OnBubbleGuideResetSorting);
                 User.Instance.GuideType = ENGuideType.enNone;
                 DestroyUI();
                 AndroidManager.HideHandGuide();

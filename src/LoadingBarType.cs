@@ -1,0 +1,5 @@
+public enum LoadingBarType
+{
+    Old,
+    New,
+}
