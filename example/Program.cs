@@ -126,7 +126,20 @@ public static class Program
         object target = FindUI(steps[0]);
         foreach (string step in steps.Skip(1))
         {
-            target = target is IList list ? list[int.Parse(step)] : target.GetType().GetField(step).GetValue(target);
+            int index;
+            if (target is IList list)
+            {
+                target = list[int.Parse(step)];
+            }
+            else if (int.TryParse(step, out index))
+            {
+                // A script the game added under an object, such as a sound switch.
+                target = ((GameObject)target).transform.GetChild(index).GetComponent<MonoBehaviour>();
+            }
+            else
+            {
+                target = target.GetType().GetField(step).GetValue(target);
+            }
         }
         Button button = (Button)target;
         // The event system taps only a shown, interactable button.
@@ -176,6 +189,13 @@ public static class Program
         if ((isPart || isData) && depth < 3)
         {
             Show(value, path + ".", filter, depth + 1);
+        }
+        else if (value is GameObject parent)
+        {
+            for (int i = 0; i < parent.transform.childCount; i++)
+            {
+                ShowValue(path + "." + i, parent.transform.GetChild(i).GetComponent<MonoBehaviour>(), filter, depth);
+            }
         }
     }
 }

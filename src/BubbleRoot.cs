@@ -8,25 +8,24 @@ using UnityEngine.UI;
 ///</summary>
 public class BubbleRoot : MonoBehaviour
 {
+    // Above the guide's dark background.
+    const int GUIDE_SORTING_ORDER = 10;
+
     [Serializable]
     public class BubbleItem
     {
         public Button Bubble_btn;
         public Text Bubble_txt;
+        public Canvas Bubble_canvas;
     }
 
     public List<BubbleItem> Bubble_list;
-    // The layer above the guide's dark background that the bubbles are lifted to.
-    public RectTransform GuideLayer_rect;
 
     private int[] m_values;
-    private Transform[] m_oriParents;
-    private bool m_isLifted;
 
     private void Awake()
     {
         m_values = new int[Bubble_list.Count];
-        m_oriParents = new Transform[Bubble_list.Count];
         for (int i = 0; i < Bubble_list.Count; i++)
         {
             int index = i;
@@ -68,29 +67,19 @@ public class BubbleRoot : MonoBehaviour
 
     public void ChangeSorting()
     {
-        if (m_isLifted)
-        {
-            return;
-        }
         for (int i = 0; i < Bubble_list.Count; i++)
         {
-            m_oriParents[i] = Bubble_list[i].Bubble_btn.transform.parent;
-            Bubble_list[i].Bubble_btn.transform.SetParent(GuideLayer_rect);
+            Bubble_list[i].Bubble_canvas.overrideSorting = true;
+            Bubble_list[i].Bubble_canvas.sortingOrder = GUIDE_SORTING_ORDER;
         }
-        m_isLifted = true;
     }
 
     public void ResetAllSorting()
     {
-        if (!m_isLifted)
-        {
-            return;
-        }
         for (int i = 0; i < Bubble_list.Count; i++)
         {
-            Bubble_list[i].Bubble_btn.transform.SetParent(m_oriParents[i]);
+            Bubble_list[i].Bubble_canvas.overrideSorting = false;
         }
-        m_isLifted = false;
     }
 
     private void OnClickBubble(int index)

@@ -154,6 +154,15 @@ public class Behaviour : Component
     public bool enabled { get; set; } = true;
 }
 
+// No renderer: a canvas only keeps its sorting.
+public class Canvas : Behaviour
+{
+    public bool overrideSorting { get; set; }
+    public int sortingOrder { get; set; }
+
+    public override string ToString() => overrideSorting ? "sorting order " + sortingOrder : "parent's sorting";
+}
+
 public class MonoBehaviour : Behaviour
 {
     // Unity's messages (Awake, Start, Update, SendMessage) by type and name, found once.
