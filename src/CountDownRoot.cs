@@ -6,7 +6,6 @@ using UnityEngine.UI;
 ///</summary>
 public class CountDownRoot : MonoBehaviour
 {
-    public GameObject Entry_obj;
     public Button Entry_btn;
     public Text Time_txt;
 
@@ -17,7 +16,7 @@ public class CountDownRoot : MonoBehaviour
     {
         m_remainSeconds = remainSeconds;
         m_isCounting = isShow;
-        Entry_obj.SetActive(isShow);
+        Entry_btn.gameObject.SetActive(isShow);
         Time_txt.text = TimeUtils.GetFormatCountDownStr(m_remainSeconds);
     }
 
@@ -32,7 +31,7 @@ public class CountDownRoot : MonoBehaviour
         if (m_remainSeconds <= 0)
         {
             m_isCounting = false;
-            Entry_obj.SetActive(false);
+            Entry_btn.gameObject.SetActive(false);
             return;
         }
         Time_txt.text = TimeUtils.GetFormatCountDownStr(m_remainSeconds);

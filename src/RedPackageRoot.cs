@@ -7,7 +7,6 @@ using CfgData;
 ///</summary>
 public class RedPackageRoot : MonoBehaviour
 {
-    public GameObject Entry_obj;
     public Button Entry_btn;
     public Text Value_txt;
     public Image Progress_img;
@@ -25,7 +24,7 @@ public class RedPackageRoot : MonoBehaviour
     public void OnReceiveEvents()
     {
         UpgradeRedPacketData data = User.Instance.UpgradeRedPacketData;
-        Entry_obj.SetActive(data.is_show);
+        Entry_btn.gameObject.SetActive(data.is_show);
         Value_txt.text = data.value.ToString("f2");
         Progress_img.fillAmount = data.progress;
     }

@@ -9,7 +9,7 @@ public class PartsTests : Game
         Start();
         var d = G.DoubleCardMono;
         Send("OnMultipleEnterEvent", "{is_show:true,remain_seconds:75}");
-        Assert.True(d.Entry_obj.activeSelf);
+        Assert.True(d.Entry_btn.gameObject.activeSelf);
         Assert.Equal("01:15", d.Time_txt.text);
         Wait(1.1f);
         Assert.Equal("01:13", d.Time_txt.text);
@@ -23,12 +23,12 @@ public class PartsTests : Game
         Start();
         var g = G;
         Send("OnLimitTimeActivityEvent", "{remain_seconds:9}");
-        Assert.False(g.LimitTimeActMono.Entry_obj.activeSelf);
+        Assert.False(g.LimitTimeActMono.Entry_btn.gameObject.activeSelf);
         Send("OnMultipleEnterEvent", "{is_show:true,remain_seconds:1}");
         Wait(.9f);
-        Assert.True(g.DoubleCardMono.Entry_obj.activeSelf);
+        Assert.True(g.DoubleCardMono.Entry_btn.gameObject.activeSelf);
         Wait(.2f);
-        Assert.False(g.DoubleCardMono.Entry_obj.activeSelf);
+        Assert.False(g.DoubleCardMono.Entry_btn.gameObject.activeSelf);
     }
 
     [Fact]
@@ -37,7 +37,7 @@ public class PartsTests : Game
         Start();
         var l = G.LimitTimeActMono;
         Send("OnLimitTimeActivityEvent", "{is_show:true,remain_seconds:3725}");
-        Assert.True(l.Entry_obj.activeSelf);
+        Assert.True(l.Entry_btn.gameObject.activeSelf);
         Assert.Equal("01:02:05", l.Time_txt.text);
         Tap(l.Entry_btn);
         Assert.Equal("clickLimitTimeActivity()", Last);
@@ -49,11 +49,11 @@ public class PartsTests : Game
         Start();
         var r = G.RedPackageMono;
         Send("OnReceiveUpgradeRedPacket", "{value:1.5,progress:0.4}");
-        Assert.False(r.Entry_obj.activeSelf);
+        Assert.False(r.Entry_btn.gameObject.activeSelf);
         Assert.Equal("1.50", r.Value_txt.text);
         Assert.Equal(.4f, r.Progress_img.fillAmount, 3);
         Send("OnReceiveUpgradeRedPacket", "{is_show:true}");
-        Assert.True(r.Entry_obj.activeSelf);
+        Assert.True(r.Entry_btn.gameObject.activeSelf);
         Tap(r.Entry_btn);
         Assert.Equal("clickRedPackage()", Last);
     }
