@@ -16,7 +16,6 @@ public struct Vector2
     }
 
     public static Vector2 zero => new Vector2(0, 0);
-    public static Vector2 one => new Vector2(1, 1);
 
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -73,9 +72,6 @@ public struct Vector3
 
 public struct Quaternion
 {
-    public float x;
-    public float y;
-    public float z;
     public float w;
 
     public static Quaternion identity => new Quaternion { w = 1 };
@@ -101,7 +97,6 @@ public struct Color
     }
 
     public static Color white => new Color(1, 1, 1, 1);
-    public static Color clear => new Color(0, 0, 0, 0);
 
     public override string ToString() => "RGBA(" + Fmt.N(r) + ", " + Fmt.N(g) + ", " + Fmt.N(b) + ", " + Fmt.N(a) + ")";
 }
@@ -109,9 +104,6 @@ public struct Color
 public static class Mathf
 {
     public static float Max(float a, float b) => a > b ? a : b;
-    public static float Min(float a, float b) => a < b ? a : b;
-    public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int i) => Math.Abs(i);
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
     public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);

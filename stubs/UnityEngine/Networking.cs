@@ -19,9 +19,8 @@ public class UnityWebRequest
 
     public DownloadHandler downloadHandler { get; set; }
     public bool isNetworkError { get; private set; }
-    public string error { get; private set; }
 
-    // file:// is read from disk, http(s) fetched; any failure is reported in error, never thrown.
+    // file:// is read from disk, http(s) fetched; any failure sets isNetworkError, never throws.
     public AsyncOperation SendWebRequest()
     {
         try
@@ -33,10 +32,9 @@ public class UnityWebRequest
                 downloadHandler.data = data;
             }
         }
-        catch (Exception e)
+        catch (Exception)
         {
             isNetworkError = true;
-            error = e.Message;
         }
         return new AsyncOperation { isDone = true };
     }
