@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Opens each screen once from its prefab and keeps it until it is closed.
@@ -27,8 +26,7 @@ public class UIManager
         UICtrlBase ui;
         if (!m_openUIs.TryGetValue(typeof(T), out ui))
         {
-            GameObject prefab = Resources.Load<GameObject>(GlobalResPath.UIPath + typeof(T).Name);
-            ui = UnityEngine.Object.Instantiate(prefab).GetComponent<T>();
+            ui = ResourcePool.Instance.Pop(GlobalResPath.UIPath + typeof(T).Name).GetComponent<T>();
             m_openUIs[typeof(T)] = ui;
         }
         ui.ShowUI(args);
