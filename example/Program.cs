@@ -93,6 +93,14 @@ public static class Program
                     LevelManager.Instance.PlaceRedPacketBlocker(int.Parse(words[2]));
                 }
                 break;
+            case "guide" when words[1] == "close":
+                // The board ends its guide.
+                EventDispatcher.Notify(GlobalEventsName.Events_CloseGuide);
+                break;
+            case "quit":
+                // The board leaves the game.
+                ((UICtrlGame)FindUI("UICtrlGame")).OnQuitGame();
+                break;
             case "guide":
                 // Opens the guide as the board does for a tile or a red packet blocker.
                 ENGuideType type = (ENGuideType)Enum.Parse(typeof(ENGuideType), words[1]);
@@ -102,7 +110,7 @@ public static class Program
             default:
                 Console.WriteLine("commands: java METHOD VALUE, start, send METHOD [PAYLOAD], click UI.FIELD, key Escape, "
                     + "wait SECONDS, show UI [FILTER], level TARGET STAR1 STAR2 STAR3, destroy SCORE, "
-                    + "blocker coin|redpacket INDEX, guide TYPE X Y LEFT");
+                    + "blocker coin|redpacket INDEX, guide TYPE X Y LEFT, guide close, quit");
                 break;
         }
     }

@@ -262,6 +262,7 @@ public class RectTransform : Transform
     public override string ToString()
     {
         return "pos (" + Fmt.N(localPosition.x) + ", " + Fmt.N(localPosition.y) + ") size ("
-            + Fmt.N(sizeDelta.x) + ", " + Fmt.N(sizeDelta.y) + ")";
+            + Fmt.N(sizeDelta.x) + ", " + Fmt.N(sizeDelta.y) + ")"
+            + (offsetMin == Vector2.zero && offsetMax == Vector2.zero ? "" : " offsets " + offsetMin + " " + offsetMax);
     }
 }

@@ -25,7 +25,11 @@ public class Image : Graphic
 
     public float fillAmount { get => m_fillAmount; set => m_fillAmount = Mathf.Clamp01(value); }
 
-    public override string ToString() => "fill " + Fmt.N(fillAmount) + (sprite == null ? "" : ", sprite " + sprite.name);
+    public override string ToString()
+    {
+        return (gameObject.activeInHierarchy ? "on" : "off") + ", fill " + Fmt.N(fillAmount) + ", color " + color
+            + (sprite == null ? "" : ", sprite " + sprite.name);
+    }
 }
 
 public class RawImage : Graphic
