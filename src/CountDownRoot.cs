@@ -2,15 +2,27 @@ using UnityEngine;
 using UnityEngine.UI;
 
 ///<summary>
-/// 倒计时入口: shown with its remaining time, counted down each frame and hidden at 0
+/// 倒计时入口: shown with its remaining time, counted down each frame and hidden at 0; a tap goes to OnClickEntry
 ///</summary>
-public class CountDownRoot : MonoBehaviour
+public abstract class CountDownRoot : MonoBehaviour
 {
     public Button Entry_btn;
     public Text Time_txt;
 
     private double m_remainSeconds;
     private bool m_isCounting;
+
+    public void OnRegisterEvents()
+    {
+        Entry_btn.onClick.AddListener(OnClickEntry);
+    }
+
+    public void OnDeregisterEvents()
+    {
+        Entry_btn.onClick.RemoveListener(OnClickEntry);
+    }
+
+    protected abstract void OnClickEntry();
 
     protected void StartCountDown(bool isShow, double remainSeconds)
     {

@@ -5,22 +5,12 @@ using CfgData;
 ///</summary>
 public class DoubleCardRoot : CountDownRoot
 {
-    public void OnRegisterEvents()
-    {
-        Entry_btn.onClick.AddListener(OnClickEntry);
-    }
-
-    public void OnDeregisterEvents()
-    {
-        Entry_btn.onClick.RemoveListener(OnClickEntry);
-    }
-
     public void OnRefreshTime(MultipleEnterData data)
     {
         StartCountDown(data.is_show, data.remain_seconds);
     }
 
-    private void OnClickEntry()
+    protected override void OnClickEntry()
     {
         AndroidManager.ClickDoubleCard();
     }

@@ -5,23 +5,13 @@ using CfgData;
 ///</summary>
 public class LimitTimeActivityRoot : CountDownRoot
 {
-    public void OnRegisterEvents()
-    {
-        Entry_btn.onClick.AddListener(OnClickEntry);
-    }
-
-    public void OnDeregisterEvents()
-    {
-        Entry_btn.onClick.RemoveListener(OnClickEntry);
-    }
-
     public void OnRefreshIcon()
     {
         LimitTimeActivityData data = User.Instance.LimitTimeActivityData;
         StartCountDown(data.is_show, data.remain_seconds);
     }
 
-    private void OnClickEntry()
+    protected override void OnClickEntry()
     {
         AndroidManager.ClickLimitTimeActivity();
     }

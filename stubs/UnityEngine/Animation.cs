@@ -76,5 +76,5 @@ public class Animation : Behaviour
         }
     }
 
-    public override string ToString() => (gameObject.activeInHierarchy ? "on, " : "off, ") + (isPlaying ? "playing " + m_current : "stopped");
+    public override string ToString() => gameObject + ", " + (isPlaying ? "playing " + m_current : "stopped");
 }

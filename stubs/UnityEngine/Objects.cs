@@ -261,8 +261,7 @@ public class RectTransform : Transform
 
     public override string ToString()
     {
-        return "pos (" + Fmt.N(localPosition.x) + ", " + Fmt.N(localPosition.y) + ") size ("
-            + Fmt.N(sizeDelta.x) + ", " + Fmt.N(sizeDelta.y) + ")"
+        return "pos " + anchoredPosition + " size " + sizeDelta
             + (offsetMin == Vector2.zero && offsetMax == Vector2.zero ? "" : " offsets " + offsetMin + " " + offsetMax);
     }
 }

@@ -27,7 +27,7 @@ public class Image : Graphic
 
     public override string ToString()
     {
-        return (gameObject.activeInHierarchy ? "on" : "off") + ", fill " + Fmt.N(fillAmount) + ", color " + color
+        return gameObject + ", fill " + Fmt.N(fillAmount) + ", color " + color
             + (sprite == null ? "" : ", sprite " + sprite.name);
     }
 }
@@ -44,7 +44,7 @@ public class Button : Behaviour
     public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     public bool interactable { get; set; } = true;
 
-    public override string ToString() => (gameObject.activeInHierarchy ? "on" : "off") + (interactable ? ", interactable" : ", not interactable");
+    public override string ToString() => gameObject + (interactable ? ", interactable" : ", not interactable");
 
     public class ButtonClickedEvent
     {
