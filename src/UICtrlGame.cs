@@ -397,15 +397,13 @@ public class UICtrlGame : UICtrlBase
 
     private IEnumerator DownLoadHeadIcon(string url)
     {
-        UnityWebRequest request = new UnityWebRequest(url);
+        using UnityWebRequest request = new UnityWebRequest(url);
         DownloadHandlerTexture texDl = new DownloadHandlerTexture(true);
         request.downloadHandler = texDl;
         yield return request.SendWebRequest();
-        if (!request.isNetworkError)
+        if (!request.isNetworkError && !request.isHttpError)
         {
-            // The placeholder texture is replaced on the next line by the downloaded texture. Only
-            // the downloaded one is kept and shown.
-            m_curUserHeadIcon = new Texture2D(m_headWidth, m_headHeight);
+            // Only the downloaded texture is kept and shown.
             m_curUserHeadIcon = texDl.texture;
             HeadImg.texture = m_curUserHeadIcon;
             // White removes any tint, so the downloaded texture shows in its true colours.
@@ -805,6 +803,7 @@ public class UICtrlGame : UICtrlBase
         }
         //rank system
         EventDispatcher.RemoveListener<double>(GlobalEventsName.Events_Receive_RefreshRedPacketValue, RefreshRedPacketValue);
+        EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnGetSoundConfigEvent, OnGetSoundConfig);
         EventDispatcher.RemoveListener(GlobalEventsName.Events_Receive_OnGetRankInfoEvent, OnReceiveRankSystemEvent);
         RankSystem_RankPanel_Btn.onClick.RemoveListener(OnClickRankSystem);
         //new ui

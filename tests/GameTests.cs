@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,13 @@ public class GameTests : Game
             Assert.Equal(shown, g.HeadImg.texture?.ToString());
         }
         Icon("http://localhost:1/h.png", null);
+        using (var server = new HttpListener())
+        {
+            server.Prefixes.Add("http://localhost:8766/");
+            server.Start();
+            server.GetContextAsync().ContinueWith(t => { t.Result.Response.StatusCode = 404; t.Result.Response.Close(); });
+            Icon("http://localhost:8766/h.png", null);
+        }
         Assert.True(g.NewLevelGroup_obj.activeSelf);
         Assert.False(g.OldLevelGroup_obj.activeSelf);
         Assert.Equal("7 7", g.NewCurrentLevel_txt.text + " " + g.RankSystem_CurrentLevel_txt.text);
@@ -393,6 +401,9 @@ public class GameTests : Game
         Send("OnGetSoundConfigEvent", "{sound_config_ui_switch:true,prompt_sound_ui_switch:true}");
         Assert.Equal(3, group.childCount);
         Send("OnGetSoundConfigEvent", "{}");
+        Assert.False(g.SoundSetting.gameObject.activeSelf);
+        UIManager.Instance.CloseUI<UICtrlGame>();
+        Send("OnGetSoundConfigEvent", "{sound_config_ui_switch:true}");
         Assert.False(g.SoundSetting.gameObject.activeSelf);
     }
 

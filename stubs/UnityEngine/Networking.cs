@@ -6,7 +6,7 @@ using System.Net.Http;
 
 namespace UnityEngine.Networking;
 
-public class UnityWebRequest
+public class UnityWebRequest : IDisposable
 {
     private static readonly HttpClient s_http = new HttpClient();
 
@@ -19,14 +19,26 @@ public class UnityWebRequest
 
     public DownloadHandler downloadHandler { get; set; }
     public bool isNetworkError { get; private set; }
+    public bool isHttpError { get; private set; }
 
-    // file:// is read from disk, http(s) fetched; any failure sets isNetworkError, never throws.
+    // file:// is read from disk, http(s) fetched; an error status sets isHttpError and keeps its body, any other
+    // failure sets isNetworkError, never throws.
     public AsyncOperation SendWebRequest()
     {
         try
         {
             Uri uri = new Uri(m_url);
-            byte[] data = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : s_http.GetByteArrayAsync(uri).GetAwaiter().GetResult();
+            byte[] data;
+            if (uri.IsFile)
+            {
+                data = File.ReadAllBytes(uri.LocalPath);
+            }
+            else
+            {
+                using HttpResponseMessage response = s_http.GetAsync(uri).GetAwaiter().GetResult();
+                isHttpError = (int)response.StatusCode >= 400;
+                data = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+            }
             if (downloadHandler != null)
             {
                 downloadHandler.data = data;
@@ -37,6 +49,15 @@ public class UnityWebRequest
             isNetworkError = true;
         }
         return new AsyncOperation { isDone = true };
+    }
+
+    // Releases the handler's downloaded bytes.
+    public void Dispose()
+    {
+        if (downloadHandler != null)
+        {
+            downloadHandler.data = null;
+        }
     }
 }
 
