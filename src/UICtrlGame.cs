@@ -271,9 +271,9 @@ public class UICtrlGame : UICtrlBase
         curPos.y = Screen.height - curPos.y;
         AndroidManager.SetCoinIconPosition((int)curPos.x, (int)curPos.y);
 
-        Vector2 curPos_2 = Camera.main.WorldToScreenPoint(PiggyRoot.PiggyRoot_rect.position);
-        curPos_2.y = Screen.height - curPos_2.y;
-        AndroidManager.SetStorageIconPosition((int)curPos_2.x, (int)curPos_2.y);
+        Vector2 piggyPos = Camera.main.WorldToScreenPoint(PiggyRoot.PiggyRoot_rect.position);
+        piggyPos.y = Screen.height - piggyPos.y;
+        AndroidManager.SetStorageIconPosition((int)piggyPos.x, (int)piggyPos.y);
 
         BubbleRootMono.InitBubbleRoot(LevelManager.Instance.Map.GetTiledTopUIPos(MiddleGroup_rect));
         TargetSuccess.SetActive(false);
@@ -1520,11 +1520,11 @@ public class UICtrlGame : UICtrlBase
 
             RankSystem_HeadRank_txt.text = data.rank_name;
             //color id超限问题
-            int RankSystem_Count = Mathf.Clamp(data.color_id, 0, 5);
-            if (RankSystem_Count < RankSystem_Sprites.Count && RankSystem_Count >= 0)
+            int colorIndex = Mathf.Clamp(data.color_id, 0, 5);
+            if (colorIndex < RankSystem_Sprites.Count && colorIndex >= 0)
             {
-                RankSystem_HeadRank_img.sprite = RankSystem_Sprites[RankSystem_Count].HeadSprite;
-                RankSystem_RankSymbol_img.sprite = RankSystem_Sprites[RankSystem_Count].SymbolSprite;
+                RankSystem_HeadRank_img.sprite = RankSystem_Sprites[colorIndex].HeadSprite;
+                RankSystem_RankSymbol_img.sprite = RankSystem_Sprites[colorIndex].SymbolSprite;
             }
 
             if(data.progress_bar_visitable)

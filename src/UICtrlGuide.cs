@@ -231,14 +231,14 @@ public class UICtrlGuide : UICtrlBase
         {
             // args must be { Vector3 target, ENGuideType, bool isLeft }; the casts throw on any
             // other layout.
-            int num = (int)args[1];
+            int newType = (int)args[1];
             // 虚线---->宝箱
-            if ((int)m_curType < 100 && num > 100)
+            if ((int)m_curType < 100 && newType > 100)
             {
                 return;
             }
             // 气泡---->非气泡
-            if ((int)m_curType > 100 && num < 100)
+            if ((int)m_curType > 100 && newType < 100)
             {
                 if (m_bubbleCurState != enBubbleGuideState.None)
                 {
