@@ -1118,7 +1118,7 @@ public class UICtrlGame : UICtrlBase
         // The bar is split into three weighted segments, 0.35, 0.3 and 0.35, which add up to 1.
         // Each segment fills by how far the score has moved between its two star thresholds.
         // Example: with thresholds 100, 200 and 300 and a score of 150, one star is earned and the
-        // fill is 0.35 + 0.3 * 0.5 = 0.65.
+        // fill is 0.35 + 0.3 * 0.5 = 0.5.
         if (curStarCount >= 2)
         {
             targetScale = m_oneStarScoreScale + m_twoStarScoreScale +
